@@ -68,6 +68,7 @@ public class Scene
         webCamManager.rawImage = feed;
         webCamManager.menuManagerScript = menuManager;
         cameraMenu = Make("CameraMenu", null).AddComponent<CameraMenu>();
+        webCamManager.cameraMenuScript = cameraMenu;
         Set(cameraMenu, "cameraController", cameraController);
         Set(cameraMenu, "primaryButton", cameraButton);
         Set(cameraMenu, "menuPanel", cameraPanel.transform);

@@ -9,6 +9,7 @@ public class WebCamManager : MonoBehaviour
 
     public RawImage rawImage;
     public MenuManager menuManagerScript;
+    public CameraMenu cameraMenuScript;
 
     // An ordered list of the webcam names. Higher priority nearer the start of the array, 
     string[] preferredWebCams = new string[] {
@@ -77,12 +78,11 @@ public class WebCamManager : MonoBehaviour
     }
 
     /// <summary>
-    /// True when both arrays hold the same names, in any order; two empty arrays give false, since
-    /// match starts false.
+    /// True when both arrays hold the same names, in any order.
     /// </summary>
     bool CompareDevices(string[] devices1, string[] devices2)
     {
-        bool match = false;
+        bool match = true;
         // If the number of devices are different return false
         if(devices1.Length != devices2.Length)
         {
@@ -130,41 +130,41 @@ public class WebCamManager : MonoBehaviour
         
         // Set device to the first camera, or a higher priority camera if found below
         int preferredDevice = 0;
+        int preferredRank = preferredWebCams.Length;
         
         // Then loop through all devices and override to a new preferred device when higher priority camera/s found
         for (int i = 0; i < devices.Length; i++)
         {
-            // Takes the first device matching any entry, in device order, so the order of
-            // preferredWebCams does not decide between two matches.
-            if (IsPreferredCamera(devices[i]))
+            // The earliest entry of preferredWebCams decides; between equal matches, device order.
+            int rank = PreferredRank(devices[i]);
+            if (rank < preferredRank)
             {
                 preferredDevice = i;
-                break;
+                preferredRank = rank;
             }
         }
 
 
         WebCamDevice device = devices[preferredDevice];
         SetWebCamDevice(device.name);
+        cameraMenuScript.UpdatePrimaryWebCamButton();
      }
 
 
-    // Check if a device is in the list of preferred webcams
-    private bool IsPreferredCamera(WebCamDevice webcam)
+    // Index of the first preferred webcam that a device matches, or the list's length when none does
+    private int PreferredRank(WebCamDevice webcam)
     {
-        bool preferredCamera = false;
-        foreach (var item in preferredWebCams)
+        for (int i = 0; i < preferredWebCams.Length; i++)
         {
             // Case-insensitive substring match, so the broad "USB" entry matches any name
             // containing it.
-            if (webcam.name.ToLower().Contains( item.ToLower() ))
+            if (webcam.name.ToLower().Contains( preferredWebCams[i].ToLower() ))
                 {
-                preferredCamera = true;
-                break;
+                return i;
             }
         }
 
-        return preferredCamera;
+        return preferredWebCams.Length;
     }
 
 

@@ -37,9 +37,11 @@ public class WindowTests : SceneTest
     public void WebsiteOpensTheLinkOnceOneIsSet()
     {
         Scene scene = Agreed();
-        Assert.True(Scene.Click("Website"));
-        Assert.Null(Application.openedURL);
         scene.link.SetLink("https://example.org/");
+        Assert.True(Scene.Click("Website"));
+        Assert.Equal("https://example.org/", Application.openedURL);
+        // With no link, a click opens nothing.
+        scene.link.SetLink(null);
         Scene.Click("Website");
         Assert.Equal("https://example.org/", Application.openedURL);
     }
