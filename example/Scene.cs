@@ -92,7 +92,7 @@ public class Scene
 
     public static void Wait(float seconds)
     {
-        for (int i = 0; i < System.Math.Round(seconds / Engine.frameTime); i++)
+        for (int i = Engine.Frames(seconds); i > 0; i--)
             Engine.Frame();
     }
 

@@ -156,7 +156,7 @@ public static class Engine
     internal static readonly List<Object> destroyed = new List<Object>();
     internal static readonly List<Repeat> repeats = new List<Repeat>();
 
-    internal static int Frames(float seconds) => (int)Math.Round(seconds / frameTime);
+    public static int Frames(float seconds) => (int)Math.Round(seconds / frameTime);
 
     // A new run: no objects, timers, nor anything quit or opened.
     public static void Reset()
