@@ -112,20 +112,19 @@ public class MenuManager : MonoBehaviour
     {
         if (status)
         {
-            // Shares the "agreedToTerms" key with AgreedToTerms but stores an int there instead of
-            // the hash string.
-            PlayerPrefs.SetInt("agreedToTerms", 1);
+            // A key of its own, so the flag leaves the terms hash that AgreedToTerms reads.
+            PlayerPrefs.SetInt("agreedToTermsFlag", 1);
         }
         
         else {
-            PlayerPrefs.SetInt("agreedToTerms", 0);
+            PlayerPrefs.SetInt("agreedToTermsFlag", 0);
         }
 
     }
 
     public int GetTerms()
     {
-        return PlayerPrefs.GetInt("agreedToTerms", 0);
+        return PlayerPrefs.GetInt("agreedToTermsFlag", 0);
     }
 
 

@@ -55,11 +55,13 @@ public class TermsTests : SceneTest
     [Fact]
     public void SetTermsStoresTheFlagThatGetTermsReads()
     {
-        MenuManager menuManager = Run().menuManager;
+        MenuManager menuManager = Agreed().menuManager;
         Assert.Equal(0, menuManager.GetTerms());
         menuManager.SetTerms(true);
         Assert.Equal(1, menuManager.GetTerms());
+        // The flag keeps the agreement.
+        Assert.True(menuManager.AgreedToTerms);
         menuManager.SetTerms(false);
-        Assert.Equal(0, PlayerPrefs.GetInt("agreedToTerms", -1));
+        Assert.Equal(0, PlayerPrefs.GetInt("agreedToTermsFlag", -1));
     }
 }
