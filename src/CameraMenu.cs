@@ -63,14 +63,14 @@ public class CameraMenu : MonoBehaviour {
         WebCamManager webCamManager = cameraController.GetComponent<WebCamManager>();
         webCamManager.SetWebCamDevice(deviceName);
 
-        primaryButton.GetComponentInChildren<Text>().text = webCamManager.WebCamName();
+        primaryButton.GetComponentInChildren<Text>(true).text = webCamManager.WebCamName();
     }
 
     // Quick wrapper for change in different script due to update mechanism, might be better way of doing it 
     public void UpdatePrimaryWebCamButton()
     {
         WebCamManager webCamManager = cameraController.GetComponent<WebCamManager>();
-        primaryButton.GetComponentInChildren<Text>().text = webCamManager.WebCamName();
+        primaryButton.GetComponentInChildren<Text>(true).text = webCamManager.WebCamName();
     }
 
 }

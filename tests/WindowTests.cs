@@ -26,7 +26,11 @@ public class WindowTests : SceneTest
         Assert.False(scene.bottomBar.activeSelf);
         Assert.Equal(0, scene.feed.rectTransform.offsetMin.y);
         Assert.Same(scene.zoomMenu.minimizeSprite, scene.maximizeButton.image.overrideSprite);
+        // A camera plugged in meanwhile relabels the hidden Camera button.
+        Scene.Attach("Integrated Webcam");
+        Scene.Wait(6f);
         Assert.True(Scene.Click("Maximize"));
+        Assert.Equal("Integrated Webcam", Scene.Label(scene.cameraButton));
         Assert.Equal((800, 650, false), (Screen.width, Screen.height, Screen.fullScreen));
         Assert.True(scene.bottomBar.activeSelf);
         Assert.Equal(50, scene.feed.rectTransform.offsetMin.y);

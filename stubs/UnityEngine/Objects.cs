@@ -63,12 +63,12 @@ public class GameObject : Object
 
     public T GetComponent<T>() where T : Component => components.OfType<T>().FirstOrDefault();
 
-    // The object itself first, then its children, depth first; active objects only.
-    public T GetComponentInChildren<T>() where T : Component
+    // The object itself first, then its children, depth first; active objects only, unless includeInactive.
+    public T GetComponentInChildren<T>(bool includeInactive = false) where T : Component
     {
-        if (!activeInHierarchy)
+        if (!includeInactive && !activeInHierarchy)
             return null;
-        return GetComponent<T>() ?? transform.children.Select(c => c.gameObject.GetComponentInChildren<T>()).FirstOrDefault(c => c != null);
+        return GetComponent<T>() ?? transform.children.Select(c => c.gameObject.GetComponentInChildren<T>(includeInactive)).FirstOrDefault(c => c != null);
     }
 
     public static GameObject Find(string name) => Engine.objects.FirstOrDefault(o => o.name == name && o.activeInHierarchy);
@@ -90,7 +90,7 @@ public class Component : Object
     public override string name { get => gameObject.name; set => gameObject.name = value; }
 
     public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
-    public T GetComponentInChildren<T>() where T : Component => gameObject.GetComponentInChildren<T>();
+    public T GetComponentInChildren<T>(bool includeInactive = false) where T : Component => gameObject.GetComponentInChildren<T>(includeInactive);
 }
 
 public class Transform : Component, IEnumerable
