@@ -132,10 +132,10 @@ public class MenuManager : MonoBehaviour
     /// Returns the MD5 of the UTF-8 bytes as 32 lowercase hex characters, e.g. byte 0x0A becomes
     /// "0a".
     /// </summary>
-    public string Md5Sum(string strToEncrypt)
+    public string Md5Sum(string strToHash)
     {
         System.Text.UTF8Encoding ue = new System.Text.UTF8Encoding();
-        byte[] bytes = ue.GetBytes(strToEncrypt);
+        byte[] bytes = ue.GetBytes(strToHash);
 
         // hash bytes
         System.Security.Cryptography.MD5CryptoServiceProvider md5 = new System.Security.Cryptography.MD5CryptoServiceProvider();
